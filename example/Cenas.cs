@@ -8,8 +8,8 @@ using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
 
-public static class Cenas {
-    public static void Registrar() => EngineHost.RegisterScenes(("Instrucoes", Instrucoes), ("Cena1", Cena1));
+public static partial class Cenas {
+    public static void Registrar() => EngineHost.RegisterScenes(("Instrucoes", Instrucoes), ("Cena1", Cena1), ("Componentes", Componentes));
 
     static void Instrucoes() => Objeto("Instrucoes").AddComponent<InstructionsScreen>();
 
@@ -153,20 +153,22 @@ public static class Cenas {
         return tecla.OnEvent;
     }
 
-    /// <summary>The scene, the window, every text, bar and inventory image shown, the players and
-    /// how many items float.</summary>
+    /// <summary>The scene, the window, every text, bar and inventory image shown, the players and the
+    /// components scene's moving parts, and how many items float.</summary>
     public static string Tela() {
-        var partes = new List<string> { EngineHost.sceneName, $"janela {Screen.width}x{Screen.height}" };
+        var partes = new List<string> { EngineHost.sceneName };
+        if (Screen.width > 0) partes.Add($"janela {Screen.width}x{Screen.height}");
         partes.AddRange(Object.FindObjectsOfType<Text>().Select(t => $"{t.name}: {t.text}"));
         partes.AddRange(Object.FindObjectsOfType<Slider>().Select(s => $"{s.name}: {s.value.ToString("0.00", CultureInfo.InvariantCulture)}"));
         partes.AddRange(Object.FindObjectsOfType<Image>().Select(i => $"{i.name}: {(i.sprite ? i.sprite.name : "-")}"));
-        foreach (GameObject jogador in Object.FindObjectsOfType<GameObject>().Where(g => g.CompareTag("Player"))) {
+        foreach (GameObject jogador in Object.FindObjectsOfType<GameObject>().Where(g => g.CompareTag("Player") || Mostrados.Contains(g.name))) {
             string estado = jogador.GetComponent<Animator>()?.state;
             var input = jogador.GetComponent<PlayerInput>();
             partes.Add($"{jogador.name} em {(Vector2)jogador.transform.position}{(estado == null ? "" : ", " + estado)}"
                 + (input ? (input.dentroDagua ? ", na água" : ", na areia") : ""));
         }
-        partes.Add("itens a boiar: " + Object.FindObjectsOfType<GameObject>().Count(g => g.CompareTag("Item")));
+        if (Object.FindObjectOfType<GeradorItens>())
+            partes.Add("itens a boiar: " + Object.FindObjectsOfType<GameObject>().Count(g => g.CompareTag("Item")));
         return string.Join(" | ", partes);
     }
 }

@@ -1,4 +1,5 @@
-// Stand-in for Unity's events (UnityEngine.Events), not Unity's code. A listener whose target is a
+// Stand-in for Unity's events (UnityEngine.Events and the editor's UnityEventTools), not Unity's
+// code. A listener whose target is a
 // component or object inside a cloned prefab is pointed at its clone, as the engine does with the
 // listeners a scene wires.
 using System;
@@ -11,7 +12,7 @@ namespace UnityEngine.Events {
 
     [Serializable]
     public abstract class UnityEventBase {
-        protected List<Delegate> calls = new List<Delegate>();
+        internal List<Delegate> calls = new List<Delegate>();
 
         internal UnityEventBase Remapped(Dictionary<Object, Object> map) {
             var copy = (UnityEventBase)MemberwiseClone();
@@ -33,7 +34,17 @@ namespace UnityEngine.Events {
     public class UnityEvent<T0> : UnityEventBase {
         public void AddListener(UnityAction<T0> call) => calls.Add(call);
         public void Invoke(T0 arg0) {
-            foreach (UnityAction<T0> call in calls.ToList()) call(arg0);
+            foreach (Delegate call in calls.ToList())
+                if (call is UnityAction<T0> withArgument) withArgument(arg0);
+                else ((UnityAction)call)();
         }
+    }
+}
+
+namespace UnityEditor.Events {
+    public static class UnityEventTools {
+        /// <summary>Wires a method without the event's argument, as a scene file does.</summary>
+        public static void AddVoidPersistentListener(UnityEngine.Events.UnityEventBase unityEvent, UnityEngine.Events.UnityAction call) =>
+            unityEvent.calls.Add(call);
     }
 }

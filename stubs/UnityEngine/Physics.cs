@@ -11,6 +11,15 @@ namespace UnityEngine {
 
         public virtual Bounds bounds => new Bounds(transform.position, Vector3.zero);
 
+        /// <summary>The body on this object or the nearest parent.</summary>
+        public Rigidbody2D attachedRigidbody {
+            get {
+                for (Transform t = transform; t != null; t = t.parent)
+                    if (t.GetComponent<Rigidbody2D>() is Rigidbody2D body) return body;
+                return null;
+            }
+        }
+
         public bool IsTouchingLayers(int layerMask) =>
             Object.FindObjectsOfType<Collider2D>().Any(c => c != this && (layerMask & (1 << c.gameObject.layer)) != 0 && Physics2D.Touch(this, c));
     }
@@ -24,6 +33,16 @@ namespace UnityEngine {
 
     public class PolygonCollider2D : Collider2D {
         public Vector2[] points;
+
+        /// <summary>The box around the points, placed at the transform's position.</summary>
+        public override Bounds bounds {
+            get {
+                if (points.Length == 0) return base.bounds;
+                var min = new Vector2(points.Min(p => p.x), points.Min(p => p.y));
+                var max = new Vector2(points.Max(p => p.x), points.Max(p => p.y));
+                return new Bounds(transform.position + (Vector3)((min + max) / 2), max - min);
+            }
+        }
     }
 
     public class Rigidbody2D : Component {
@@ -36,13 +55,7 @@ namespace UnityEngine {
         public Collider2D collider { get; internal set; }
         public GameObject gameObject => collider.gameObject;
 
-        public Rigidbody2D rigidbody {
-            get {
-                for (Transform t = collider.transform; t != null; t = t.parent)
-                    if (t.GetComponent<Rigidbody2D>() is Rigidbody2D body) return body;
-                return null;
-            }
-        }
+        public Rigidbody2D rigidbody => collider.attachedRigidbody;
     }
 
     public static class Physics2D {
@@ -68,13 +81,17 @@ namespace UnityEngine {
             var now = new HashSet<(Collider2D, Collider2D)>();
             for (int i = 0; i < colliders.Length; i++)
                 for (int j = i + 1; j < colliders.Length; j++)
-                    if (colliders[i].gameObject != colliders[j].gameObject && Touch(colliders[i], colliders[j])) now.Add((colliders[i], colliders[j]));
+                    if (Apart(colliders[i], colliders[j]) && Touch(colliders[i], colliders[j])) now.Add((colliders[i], colliders[j]));
             var ended = contacts.Where(p => !now.Contains(p)).ToList();
             var begun = now.Where(p => !contacts.Contains(p)).ToList();
             contacts = now;
             foreach (var (a, b) in ended) Tell(a, b, "Exit");
             foreach (var (a, b) in begun) Tell(a, b, "Enter");
         }
+
+        /// <summary>Colliders of one object or one body never meet.</summary>
+        static bool Apart(Collider2D a, Collider2D b) =>
+            a.gameObject != b.gameObject && (a.attachedRigidbody == null || a.attachedRigidbody != b.attachedRigidbody);
 
         static void Tell(Collider2D a, Collider2D b, string phase) {
             bool trigger = a.isTrigger || b.isTrigger;
