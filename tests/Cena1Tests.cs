@@ -232,7 +232,7 @@ public class Cena1Tests {
             jangada.AdicionarCorda();
         }
         Quadros(121, KeyCode.RightArrow);
-        Assert.True(Ativo("PainelWin"), Cenas.Tela());
+        Assert.True(Ativo("PainelWin"));
         Quadros(1, KeyCode.Return);
         Assert.Equal("Instrucoes", EngineHost.sceneName);
     }
