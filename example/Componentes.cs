@@ -30,9 +30,10 @@ public static partial class Cenas {
         pulo.keyCode = KeyCode.Space;
         pulo.OnEvent.AddListener(controle.Jump);
         GameObject pes = Objeto("Pes", pai: personagem);
-        controle.feetCollider = pes.AddComponent<BoxCollider2D>();
-        ((BoxCollider2D)controle.feetCollider).size = new Vector2(0.8f, 0.1f);
-        ((BoxCollider2D)controle.feetCollider).offset = new Vector2(0, -0.45f);
+        var pe = pes.AddComponent<BoxCollider2D>();
+        pe.size = new Vector2(0.8f, 0.1f);
+        pe.offset = new Vector2(0, -0.45f);
+        controle.feetCollider = pe;
         pes.AddComponent<OnCollisionEnter2DEvent>().OnEvent.AddListener(controle.OnFeetCollisionEnter);
         pes.AddComponent<OnCollisionExit2DEvent>().OnEvent.AddListener(controle.OnFeetCollisionExit);
         // The shield shows while S is held, and letting it go costs a coin.

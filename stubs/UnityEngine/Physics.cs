@@ -61,7 +61,10 @@ namespace UnityEngine {
     public static class Physics2D {
         internal static HashSet<(Collider2D, Collider2D)> contacts = new HashSet<(Collider2D, Collider2D)>();
 
-        internal static bool Touch(Collider2D a, Collider2D b) => Overlap(a.bounds, b.bounds.min, b.bounds.max);
+        internal static bool Touch(Collider2D a, Collider2D b) {
+            Bounds other = b.bounds;
+            return Overlap(a.bounds, other.min, other.max);
+        }
 
         static bool Overlap(Bounds bounds, Vector2 min, Vector2 max) =>
             bounds.min.x <= max.x && min.x <= bounds.max.x && bounds.min.y <= max.y && min.y <= bounds.max.y;
@@ -90,8 +93,10 @@ namespace UnityEngine {
         }
 
         /// <summary>Colliders of one object or one body never meet.</summary>
-        static bool Apart(Collider2D a, Collider2D b) =>
-            a.gameObject != b.gameObject && (a.attachedRigidbody == null || a.attachedRigidbody != b.attachedRigidbody);
+        static bool Apart(Collider2D a, Collider2D b) {
+            Rigidbody2D body = a.attachedRigidbody;
+            return a.gameObject != b.gameObject && (body == null || body != b.attachedRigidbody);
+        }
 
         static void Tell(Collider2D a, Collider2D b, string phase) {
             bool trigger = a.isTrigger || b.isTrigger;
