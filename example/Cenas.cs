@@ -25,7 +25,7 @@ public static partial class Cenas {
         input.numTilesVerticais = 26;
         input.tamanhoTile = 16;
         input.velocidadeHorizontal = 2;
-        input.velocidadeVertical = 16;
+        input.velocidadeVertical = 2;
         input.musica = new AudioClip("musica", 60);
         input.item = new AudioClip("item", 0.5f);
         input.gameover = new AudioClip("gameover", 3);

@@ -9,7 +9,8 @@ public class FomeController : MonoBehaviour {
     // Update is called once per frame
     void Update() {
         
-        // Hunger moves toward 10 and stops there, and it is frozen while a cutscene runs.
+        // velocidadeFome is set negative, and a negative step moves away from 10, so hunger falls;
+        // the slider stops it at 0. It is frozen while a cutscene runs.
         if(!playerInput.emCutscene)
             fome.value =  Mathf.MoveTowards(fome.value, 10f, velocidadeFome * Time.deltaTime);
        

@@ -47,8 +47,8 @@ public class Onda2 : MonoBehaviour {
     
     void MudarCorrente() {
         float direcaoPrevia = Mathf.Sign(velocidadeOnda);
-        // No clamp here, so speed can land close to zero and the lane barely moves.
-        velocidadeOnda = Random.Range(1f, 2.5f) * (Random.value * 2 - 1);//Random.Range(-1f, 1f) gera valor muito perto de 0 e a onda buga
+        // A magnitude from 1 to 2.5 with a random sign.
+        velocidadeOnda = Random.Range(1f, 2.5f) * Mathf.Sign(Random.value * 2 - 1);//Random.Range(-1f, 1f) gera valor muito perto de 0 e a onda buga
         animator.speed = Mathf.Abs(velocidadeOnda);
         // Sign of 0 is 1, so a zero speed counts as rightward.
         if(direcaoPrevia != Mathf.Sign(velocidadeOnda)) {

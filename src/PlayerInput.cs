@@ -57,11 +57,9 @@ public class PlayerInput : MonoBehaviour {
         velocity = Vector3.zero;
         if (movimentoHabilitado) {
             if (Input.GetKey(KeyCode.UpArrow)) {
-                // Vertical movement also uses velocidadeHorizontal; velocidadeVertical is never
-                // read here.
-                velocity.y = velocidadeHorizontal;
+                velocity.y = velocidadeVertical;
             } else if (Input.GetKey(KeyCode.DownArrow)) {
-                velocity.y = -velocidadeHorizontal;
+                velocity.y = -velocidadeVertical;
             }
 
             if (Input.GetKey(KeyCode.RightArrow)) {

@@ -27,11 +27,11 @@ public class ScoreText : MonoBehaviour
 
         text = GetComponent<Text>();
 
-        UpdateVisual(true);
-
         if (string.IsNullOrEmpty(formatter)) {
             formatter = "{0}";
         }
+
+        UpdateVisual(true);
 
         StartCoroutine(UpdateCR());
     }

@@ -26,7 +26,8 @@ public class ThermoController : MonoBehaviour
         if (playerInput.dentroDagua == true && playerInput.emCutscene == false)
         {
             // In water this runs on top of the step above, so away from the fire the value moves
-            // toward 10 at three times the base rate.
+            // at three times the base rate. velocidadeTermometro is set negative, so both steps
+            // move away from 10 and the value falls; fogueira's -1 turns it back toward 10.
             termometro.value = Mathf.MoveTowards(termometro.value, 10, velocidadeTermometro *2 * Time.deltaTime);
         }
 

@@ -60,7 +60,10 @@ public class Cena1Tests {
                 Animator porCima = Achar<Animator>("ondaPorCima" + faixa);
                 bool virou = Mathf.Sign(velocidade) != Mathf.Sign(inicial[faixa - 1]);
                 Assert.Equal(virou ? -1 : 1, porCima.transform.localScale.x);
-                if (velocidade != inicial[faixa - 1]) Assert.Equal(Mathf.Abs(velocidade), porCima.speed);
+                if (velocidade != inicial[faixa - 1]) {
+                    Assert.Equal(Mathf.Abs(velocidade), porCima.speed);
+                    Assert.InRange(Mathf.Abs(velocidade), 1, 2.5f);
+                }
                 if (virou) viradas++;
             }
         }
@@ -243,12 +246,12 @@ public class Cena1Tests {
         Quadros(1);
         var movimento = Achar<PlayerMovimento>();
         movimento.MoverVertical(1);
-        Assert.Equal(new Vector2(320, 48), Posicao);
+        Assert.Equal(new Vector2(320, 34), Posicao);
         Assert.Equal("IdleCima", Animacao.state);
-        for (int i = 0; i < 30; i++) movimento.MoverVertical(1);
+        for (int i = 0; i < 150; i++) movimento.MoverVertical(1);
         Assert.Equal(320, Posicao.y);
         Input.dentroDagua = true;
-        for (int i = 0; i < 30; i++) movimento.MoverVertical(-1);
+        for (int i = 0; i < 170; i++) movimento.MoverVertical(-1);
         Assert.Equal(0, Posicao.y);
         Assert.Equal("IdleBaixoAgua", Animacao.state);
     }

@@ -122,6 +122,11 @@ public class ComponentesTests {
         Placar.alowNegative = true;
         custo.MakeScore();
         Assert.Equal(-1, Placar.score);
+
+        Iniciar("Componentes");
+        Achar<ScoreText>("Pontos").formatter = "";
+        Quadros(1);
+        Assert.Equal("0", Achar<Text>("Pontos").text);
     }
 
     [Fact]
