@@ -129,7 +129,7 @@ public class PlayerController : NetworkBehaviour
         }
     }
 
-    void TryFixNullGruodnColliders() {
+    void TryFixNullGroundColliders() {
         for (int i = 0; i < groundColliders.Count; i++) {
             if (groundColliders[i] == null) {
                 // In Unity a destroyed collider compares equal to null, so the list is rebuilt
@@ -145,7 +145,7 @@ public class PlayerController : NetworkBehaviour
     }
 
     public void OnFeetCollisionEnter(Collision2D col) {
-        TryFixNullGruodnColliders();
+        TryFixNullGroundColliders();
 
         // A mask of -1 accepts every layer; otherwise the collider's layer bit must be in the
         // mask, so layer 8 is tested against the bit value 256.
@@ -160,7 +160,7 @@ public class PlayerController : NetworkBehaviour
     }
 
     public void OnFeetCollisionExit(Collision2D col) {
-        TryFixNullGruodnColliders();
+        TryFixNullGroundColliders();
 
         if (platformLayers == -1 || ((1 << col.collider.gameObject.layer) & platformLayers) != 0) {
             groundColliders.Remove(col.collider);
